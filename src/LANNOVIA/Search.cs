@@ -9,7 +9,8 @@ namespace LANNOVIA
     /// <summary>
     /// Keyed lookup in a text file through a sorted index beside it (name_CF.txt or name_CF.enc).
     /// Each index line is "hash\toffset" padded to one width, so record n starts at byte n *
-    /// Line_Width. Records hold only digits, '-', tab and spaces, so chars equal bytes. Set
+    /// Line_Width; each ends in "\r\n" on every platform. Records hold only digits, '-', tab and
+    /// spaces, so chars equal bytes. Set
     /// One_Column, Hadeath_Search and Tahzeeb before Init, since they choose how the index is
     /// built.
     /// </summary>
@@ -82,11 +83,12 @@ namespace LANNOVIA
         {
             if (Flag)
             {
-                Start = 1;
+                // Record 0 is the hadith header in hadith mode, and the first key otherwise.
+                Start = Hadeath_Search ? 1 : 0;
                 End = Number_of_Lines;
                 // Keys are matched by the hash of the trimmed token.
                 int Physical_Position_Numeric_Value = Ternary_Search(Searched_Token.Trim());
-                if (Physical_Position_Numeric_Value > 0)
+                if (Physical_Position_Numeric_Value >= 0)
                 {
                     Physical_Position = "";
                     Get_Position(Physical_Position_Numeric_Value, ref Physical_Position);
@@ -118,10 +120,11 @@ namespace LANNOVIA
         {
             if (Flag)
             {
-                Start = 1;
+                // Record 0 is the hadith header in hadith mode, and the first key otherwise.
+                Start = Hadeath_Search ? 1 : 0;
                 End = Number_of_Lines;
                 int Physical_Position_Numeric_Value = Ternary_Search(Searched_Token.Trim());
-                if (Physical_Position_Numeric_Value > 0)
+                if (Physical_Position_Numeric_Value >= 0)
                 {
                     Physical_Position = "";
                     Get_Position(Physical_Position_Numeric_Value, ref Physical_Position);
@@ -299,8 +302,8 @@ namespace LANNOVIA
 
                 }
                 sreader_1.Close();
-                // Written before the sorted records so it is always record 0, which lookups never
-                // visit since they start at 1.
+                // Written before the sorted records so it is always record 0, which hadith lookups
+                // never visit since they start at 1.
                 if (Hadeath_Search)
                     swriter_1.WriteLine(First_Hadeath_Number + "\t" + Last_Hadeaht_Number);
                 c = new CF_Object();
@@ -339,6 +342,7 @@ namespace LANNOVIA
                     OUT_PATH = OUT_PATH.Replace("_PRE_CF.txt", "") + "_CF.txt";
                 }
                 swriter_1 = new System.IO.StreamWriter(OUT_PATH, false, Encoding.Default);
+                swriter_1.NewLine = "\r\n";
                 while (!(sreader_1.Peek() == -1))
                 {
                     swriter_1.WriteLine((sreader_1.ReadLine()).PadRight(Max));
@@ -434,7 +438,7 @@ namespace LANNOVIA
         //****************************************
         private void Get_Line_Width_And_Number_Of_Lines(ref int Line_Width, ref int Number_of_Lines)
         {
-            // Line_Width is the longest line plus 2 for the "\r\n" that WriteLine writes. Since
+            // Line_Width is the longest line plus 2 for the "\r\n" that ends each record. Since
             // every line is padded alike, that is each record's byte width. Number_of_Lines
             // includes the hadith header. If the file cannot be read, both stay as passed in.
             try
