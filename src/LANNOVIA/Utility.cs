@@ -19,7 +19,7 @@ namespace LANNOVIA
         public static string GetingDirectory(string FolderName)
         {
             Dir = Application.ExecutablePath;
-            int s = Dir.LastIndexOf("\\");
+            int s = Dir.LastIndexOfAny(new char[] { '\\', '/' });
 
             Dir = Dir.Substring(0, s) + "\\" + FolderName + "\\";
 
