@@ -298,6 +298,7 @@ namespace LANNOVIA
                             finalarray.Add(temp);
                             FinalBookNameArray.Add(msanad[j]);
                             tmpArray.RemoveAt(j);
+                            msanad.RemoveAt(j);
                         }
                         else
                             j++;
