@@ -11,10 +11,10 @@ namespace LANNOVIA.Tests
         /// <summary>Raises the mouse events that a user's pointer raises.</summary>
         private class PointedButton : MyButton
         {
-            public void Enter() { OnMouseEnter(EventArgs.Empty); }
+            public void Hover() { OnMouseEnter(EventArgs.Empty); }
             public void Press() { OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)); }
             public void Release() { OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)); }
-            public void Leave() { OnMouseLeave(EventArgs.Empty); }
+            public void MoveAway() { OnMouseLeave(EventArgs.Empty); }
         }
 
         private static Bitmap Filled(Color color)
@@ -38,7 +38,7 @@ namespace LANNOVIA.Tests
                 button.Image5 = Filled(Color.Yellow);
                 form.Controls.Add(button);
 
-                button.Enter();
+                button.Hover();
                 Assert.Same(button.Image3, button.Image);
                 button.Press();
                 Assert.Same(button.Image2, button.Image);
@@ -46,9 +46,9 @@ namespace LANNOVIA.Tests
                 Assert.Same(button.Image5, button.Image);
 
                 button.Down = true;
-                button.Enter();
+                button.Hover();
                 button.Release();
-                button.Leave();
+                button.MoveAway();
                 Assert.Same(button.Image2, button.Image);
                 button.Down = false;
                 Assert.Same(button.Image5, button.Image);
