@@ -50,7 +50,7 @@ namespace LANNOVIA
         }
         public bool Init(string Original_File_Path)
         {
-            Generate_Cross_Reference_File(Original_File_Path);
+            CROSS_REFERENCE_FILE_PATH = Generate_Cross_Reference_File(Original_File_Path);
             if (CROSS_REFERENCE_FILE_PATH == "" || this.Original_File_Path == "")
             {
                 Flag = false;
@@ -96,17 +96,18 @@ namespace LANNOVIA
                     // here as a byte position. The two agree only while that code page maps each
                     // char to one byte. The position is set before the first read, so decoding
                     // starts at the offset.
-                    StreamReader reader = new StreamReader(Original_File_Path, Encoding.Default);
-                    reader.BaseStream.Position = int.Parse(Physical_Position.Trim());
                     string TEXT;
-                    TEXT = reader.ReadLine().Trim();
-                    reader.Close();
+                    using (StreamReader reader = new StreamReader(Original_File_Path, Encoding.Default))
+                    {
+                        reader.BaseStream.Position = int.Parse(Physical_Position.Trim());
+                        TEXT = reader.ReadLine().Trim();
+                    }
                     // Different keys can share a hash, so outside hadith mode a hit counts only if
                     // its first tab column equals the token. Hadith lookups return the line
                     // unchecked.
                     if (!Hadeath_Search)
                     {
-                        if ((TEXT.Split('\t')[0]) != Searched_Token)
+                        if ((TEXT.Split('\t')[0]) != Searched_Token.Trim())
                         {
                             return null;
                         }
@@ -134,7 +135,7 @@ namespace LANNOVIA
                     TEXT = Rawy.Decrypt_At_Postion(Original_File_Path, int.Parse(Physical_Position));
                     if (!Hadeath_Search)
                     {
-                        if ((TEXT.Split('\t')[0]) != Searched_Token)
+                        if ((TEXT.Split('\t')[0]) != Searched_Token.Trim())
                         {
                             return null;
                         }
@@ -192,12 +193,12 @@ namespace LANNOVIA
                         for (i = 0; i < all_file_lines.Length; i++)
                         {
                             current_line = all_file_lines[i].Split('\t');
+                            // Each ID's offset is the start of its own line, summed over the lines
+                            // before it. Example: "a\tx\nb\ty" puts a at 0 and b at 4.
+                            next_index_of_new_line = index_of_new_line;
+                            index_of_new_line += all_file_lines[i].Length + 1;
                             if (current_line[0] == "")
                                 continue;
-                            // Searching from just past the previous hit gives repeated IDs
-                            // successive offsets. Example: "a\tx\nb\ty" puts a at 0 and b at 4.
-                            next_index_of_new_line = IN_FILE_CONTENT.IndexOf(current_line[0] + "\t", index_of_new_line);
-                            index_of_new_line = next_index_of_new_line + 1;
                             c = new CF_Object();
                             c.ID = current_line[0].GetHashCode();
                             c.TEXT = (next_index_of_new_line).ToString();
@@ -290,10 +291,10 @@ namespace LANNOVIA
                     for (i = 0; i < all_file_lines.Length; i++)
                     {
                         current_text = all_file_lines[i];
+                        next_index_of_new_line = index_of_new_line;
+                        index_of_new_line += current_text.Length + 1;
                         if (current_text == "")
                             continue;
-                        next_index_of_new_line = IN_FILE_CONTENT.IndexOf(current_text, index_of_new_line);
-                        index_of_new_line = next_index_of_new_line + 1;
                         c = new CF_Object();
                         c.ID = current_text.Trim().GetHashCode();
                         c.TEXT = (next_index_of_new_line).ToString();
@@ -416,12 +417,13 @@ namespace LANNOVIA
             // parse, returns -1.
             try
             {
-                System.IO.StreamReader s_reader_1 = new System.IO.StreamReader(CROSS_REFERENCE_FILE_PATH, Encoding.Default);
-                s_reader_1.BaseStream.Position = position * Line_Width;
-                string[] parts = (s_reader_1.ReadLine()).Split(Convert.ToChar('\t'));
-                OutPut = parts[1];
-                s_reader_1.Close();
-                return int.Parse(parts[0]);
+                using (System.IO.StreamReader s_reader_1 = new System.IO.StreamReader(CROSS_REFERENCE_FILE_PATH, Encoding.Default))
+                {
+                    s_reader_1.BaseStream.Position = position * Line_Width;
+                    string[] parts = (s_reader_1.ReadLine()).Split(Convert.ToChar('\t'));
+                    OutPut = parts[1];
+                    return int.Parse(parts[0]);
+                }
             }
             catch
             {

@@ -30,23 +30,24 @@ namespace LANNOVIA.Tests
         [Fact]
         public void J1_Every_Key_Of_A_Tab_File_Is_Found()
         {
-            string path = Write("d.txt", "k1\tone\nk2\ttwo\nk3\tthree\nk4\tfour\nk5\tfive\n");
+            string path = Write("d.txt", "k1\tone\nk2\ttwo\nk3\tthree\nk4\tfour\n4\tends k4\nk5\tfive\n");
             Search s = new Search();
             Assert.True(s.Init(path));
             foreach (string line in File.ReadAllLines(path))
                 Assert.Equal(line, s.Get_Data(line.Split('\t')[0]));
             Assert.Null(s.Get_Data("k6"));
             Assert.True(File.Exists(Path.Combine(folder, "d_CF.txt")));
+            Assert.False(new Search().Init(Path.Combine(folder, "none.txt")));
         }
 
         [Fact]
         public void J2_One_Column_Lines_Are_Found_By_Their_Text()
         {
-            string path = Write("w.txt", "apple\nbanana\ncherry\n");
+            string path = Write("w.txt", "apple\nbanana\nan\ncherry\n");
             Search s = new Search();
             s.One_Column = true;
             s.Init(path);
-            foreach (string line in new[] { "apple", "banana", "cherry" })
+            foreach (string line in new[] { "apple", "banana", "an", "cherry" })
                 Assert.Equal(line, s.Get_Data(line));
         }
 
