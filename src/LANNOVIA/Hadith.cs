@@ -150,7 +150,7 @@ namespace LANNOVIA
             ArrayList arraytest1 = new ArrayList();
             ArrayList tempFinalBookNameArray = new ArrayList();
             string ClusterID = LANNOVIA.Hadith.GetHadithCluster(HadithID);
-            string[] Hadithi = LANNOVIA.Hadith.GetClusterAhadith(ClusterID); //get the hadith members
+            string[] Hadithi = ClusterID == null ? new string[] { HadithID } : LANNOVIA.Hadith.GetClusterAhadith(ClusterID); //get the hadith members
 
             if (OnlyBook)
             {
@@ -901,16 +901,17 @@ namespace LANNOVIA
         public static void LoadImportantWords(int WordsNumber)
         {
             MostRepeatedWord = new Hashtable();
-            StreamReader WordIndices = new StreamReader(Current_Directory + @"\ProjectFiles\IndexAndDic\DecompCodeFile_Fixed.txt", Encoding.Default);
-            WordIndices.ReadLine();
-            for (int i = 0; i < WordsNumber; i++)
+            using (StreamReader WordIndices = new StreamReader(Current_Directory + @"\ProjectFiles\IndexAndDic\DecompCodeFile_Fixed.txt", Encoding.Default))
             {
-                string CWord = WordIndices.ReadLine();
-                string[] d = CWord.Split('\t');
-                MostRepeatedWord.Add(d[0], d[1]);
+                WordIndices.ReadLine();
+                for (int i = 0; i < WordsNumber; i++)
+                {
+                    string CWord = WordIndices.ReadLine();
+                    string[] d = CWord.Split('\t');
+                    MostRepeatedWord.Add(d[0], d[1]);
 
+                }
             }
-            WordIndices.Close();
         }
         public static string Current_Directory = Directory.GetCurrentDirectory();
     }

@@ -105,6 +105,15 @@ namespace LANNOVIA.Tests
             chains = Hadith.GetTakhreegOrShowahd("1_1", 0, true, books);
             Assert.Equal(3, chains.Count);
             Assert.Equal(new[] { "L14", "L15", "L5" }, Chain(chains[2]));
+
+            // A hadith with no cluster entry keeps its own chains.
+            string clusters = Path.Combine(folder, "Files", "Helper Files", "Hadith_Cluster");
+            File.WriteAllLines(clusters + ".txt", File.ReadAllLines(clusters + ".txt", Encoding.Default).Skip(1), Encoding.Default);
+            File.Delete(clusters + "_CF.txt");
+            books.Clear();
+            chains = Hadith.GetTakhreegOrShowahd("1_1", 1, false, books);
+            Assert.Equal(new[] { "L13", "L12", "L5" }, Chain(chains[1]));
+            Assert.Equal(2, chains.Count);
         }
 
         [Fact]
