@@ -41,7 +41,7 @@ namespace LANNOVIA
             }
             catch
             {
-
+                throw;
             }
             finally
             {
@@ -91,6 +91,7 @@ namespace LANNOVIA
             catch (OleDbException err)
             {
                 string msg = err.Message;
+                throw;
             }
         }
 
@@ -193,6 +194,7 @@ namespace LANNOVIA
                 catch (OleDbException err)
                 {
                     string msg = err.Message;
+                    throw;
                 }
 
             return count;

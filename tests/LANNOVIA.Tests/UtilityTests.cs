@@ -57,7 +57,8 @@ namespace LANNOVIA.Tests
             Assert.Equal(0, CountRows("Rowah"));
 
             Utility.OpenCon();
-            Utility.Execute("INSERT INTO Missing VALUES (1)", "w");
+            Assert.Equal(1, Utility.Execute("INSERT INTO Rowah VALUES (13, 'x')", "w"));
+            Assert.Throws<OleDbException>(() => Utility.Execute("INSERT INTO Missing VALUES (1)", "w"));
             Utility.DropTables("Rowah");
             Utility.OpenCon();
             Assert.Throws<OleDbException>(() => Utility.Execute("SELECT * FROM Rowah"));
