@@ -148,7 +148,7 @@ namespace LANNOVIA
                 }
                 else
                 {
-                    pevent.Graphics.DrawRectangle(new Pen(Color.Black), this.ClientRectangle);
+                    pevent.Graphics.DrawRectangle(Pens.Black, this.ClientRectangle);
                 }
             }
         }
