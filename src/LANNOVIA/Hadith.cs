@@ -92,9 +92,8 @@ namespace LANNOVIA
 
             string[] d = Data.Split('\t');
             string UN = d[1];
-            string[] _5 = UN.Split(',');
 
-            return _5;
+            return UN.Split(',');
         }
         public static string[] GetSahaby(string HadithID)
         {
@@ -183,7 +182,7 @@ namespace LANNOVIA
                 string BookID = Book_Data[0];
                 string[] Book_Data1 = Get_Book_Data(BookID);
 
-                string book_name = Book_Data1[1].ToString();
+                string book_name = Book_Data1[1];
                 if (id == HadithID)
                 {
                     arraytest1.AddRange(sanad);
@@ -545,7 +544,7 @@ namespace LANNOVIA
                 Hadith Hadean1 = (Hadith)All_Ahadith[i];
                 if (Hadean1.Hadith_Cluster == null) continue;
                 
-                string Hadean1_cluster = Hadean1.Hadith_Cluster.ToString();
+                string Hadean1_cluster = Hadean1.Hadith_Cluster;
 
                 if (cluster_ID_Array.Contains(Hadean1_cluster) == false)
                 {
@@ -620,7 +619,7 @@ namespace LANNOVIA
 
                 }
             }
-            string fileHadithNumber = two[1].ToString();
+            string fileHadithNumber = two[1];
             Search smp = new Search();
             smp.Hadeath_Search = true;
             smp.Init(theHadithPath);

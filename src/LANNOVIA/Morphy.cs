@@ -42,7 +42,7 @@ namespace LANNOVIA
             for (int j = 0; j < i; j++)
             {
                 char c = text[j];
-                if (c == ((char)1600))
+                if (c == '\u0640')
                     continue;
                 sb.Append(c);
             }

@@ -43,7 +43,7 @@ namespace LANNOVIA
             for (int j = 0; j < i; j++)
             {
                 char c = text[j];
-                if (c == ((char)1600))
+                if (c == '\u0640')
                     continue;
                 sb.Append(c);
             }

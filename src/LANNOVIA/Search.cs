@@ -420,7 +420,7 @@ namespace LANNOVIA
                 using (System.IO.StreamReader s_reader_1 = new System.IO.StreamReader(CROSS_REFERENCE_FILE_PATH, Encoding.Default))
                 {
                     s_reader_1.BaseStream.Position = position * Line_Width;
-                    string[] parts = (s_reader_1.ReadLine()).Split(Convert.ToChar('\t'));
+                    string[] parts = (s_reader_1.ReadLine()).Split('\t');
                     OutPut = parts[1];
                     return int.Parse(parts[0]);
                 }
