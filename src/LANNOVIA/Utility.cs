@@ -55,7 +55,7 @@ namespace LANNOVIA
             try
             {
                 OpenCon();
-                int l = cmdUtility.ExecuteNonQuery();
+                cmdUtility.ExecuteNonQuery();
                 System.Threading.Thread.Sleep(5);
             }
             catch (Exception err)
@@ -74,9 +74,8 @@ namespace LANNOVIA
                 OpenCon();
                 cmdUtility.ExecuteNonQuery();
             }
-            catch (Exception err)
+            catch (Exception)
             {
-                string msg = err.Message;
             }
 
         }
@@ -88,9 +87,8 @@ namespace LANNOVIA
                 if (conUtility.State == ConnectionState.Closed)
                     conUtility.Open();
             }
-            catch (OleDbException err)
+            catch (OleDbException)
             {
-                string msg = err.Message;
                 throw;
             }
         }
@@ -191,9 +189,8 @@ namespace LANNOVIA
                 {
                     count = cmdUtility.ExecuteNonQuery();
                 }
-                catch (OleDbException err)
+                catch (OleDbException)
                 {
-                    string msg = err.Message;
                     throw;
                 }
 
