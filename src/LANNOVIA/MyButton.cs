@@ -10,17 +10,17 @@ namespace LANNOVIA
     /// </summary>
     public class MyButton : ButtonBase
     {
-        private int i;
+        private int image1Saved;
         public Image Image1, Image2, Image3, Image4, Image5;
         /// <summary>
         /// While Down is set, the mouse handlers return before the base call, so the image stays
         /// put and the base mouse events are not raised.
         /// </summary>
-        private bool Downn=false;
+        private bool down=false;
            public MyButton()
         {
 
-            i = 0;
+            image1Saved = 0;
             Image3 = null;
 
         }
@@ -63,10 +63,10 @@ namespace LANNOVIA
 
 
 
-            if (Downn) return;
+            if (down) return;
             if (this.Enabled)
             {
-                i = 1;
+                image1Saved = 1;
                 Image1 = Image;
                 this.Image = Image3;
 
@@ -76,7 +76,7 @@ namespace LANNOVIA
         }
         protected override void OnMouseDown(MouseEventArgs mevent)
         {
-            if (Downn) return;
+            if (down) return;
             if (this.Enabled)
             {
                 Image = Image2;
@@ -89,7 +89,7 @@ namespace LANNOVIA
             // Runs before the latch check, so LostFocus is raised on every mouse-up, even while
             // the button is held down.
             this.InvokeLostFocus(this, null);
-            if (Downn) return;
+            if (down) return;
             if (this.Enabled)
             {
                 Image = Image5;
@@ -101,7 +101,7 @@ namespace LANNOVIA
 
         protected override void OnMouseLeave(EventArgs eventargs)
         {
-            if (Downn) return;
+            if (down) return;
             if (this.Enabled)
             {
                 Image = Image5;
@@ -137,11 +137,11 @@ namespace LANNOVIA
 
             else
             {
-                // i stays 0 until the first enabled paint or hover, so Image1 records the image
-                // shown at that moment.
-                if (i == 0)
+                // image1Saved stays 0 until the first enabled paint or hover, so Image1 records
+                // the image shown at that moment.
+                if (image1Saved == 0)
                     Image1 = this.Image;
-                i = 1;
+                image1Saved = 1;
                 if (Image != null)
                 {
                     pevent.Graphics.DrawImage(Image, this.ClientRectangle);
@@ -156,18 +156,18 @@ namespace LANNOVIA
         {
             get
             {
-                return Downn;
+                return down;
             }
             set
             {
                 if (value == true)
                 {
                     Image = Image2;
-                    Downn = value;
+                    down = value;
                 }
                 else
                 {
-                    Downn = value;
+                    down = value;
                     Image = Image5;
                 }
                 // Refresh repaints synchronously, so the new state shows at once.
