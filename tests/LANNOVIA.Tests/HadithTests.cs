@@ -40,7 +40,7 @@ namespace LANNOVIA.Tests
         }
 
         [Fact]
-        public void J6_Facts_Of_A_Hadith_Come_From_The_Helper_Files()
+        public void Facts_Of_A_Hadith_Come_From_The_Helper_Files()
         {
             Assert.Equal(new[] { "2", "صحيح مسلم" }, Hadith.Get_Book_Data("2"));
             Assert.Equal(new[] { "101", "102" }, Hadith.GetSanads("1_1"));
@@ -61,7 +61,7 @@ namespace LANNOVIA.Tests
         }
 
         [Fact]
-        public void J7_Hadith_Text_Is_Found_In_Its_Book_File()
+        public void Hadith_Text_Is_Found_In_Its_Book_File()
         {
             string text = Hadith.GetHadithText("1_3");
             Assert.StartsWith("$3 /20 حَدَّثَنَا /94 قُتَيْبَةُ L14 /94", text);
@@ -70,7 +70,7 @@ namespace LANNOVIA.Tests
         }
 
         [Fact]
-        public void J8_One_Hadith_Is_Kept_Per_Cluster()
+        public void One_Hadith_Is_Kept_Per_Cluster()
         {
             string[] ids = { "1_1", "2_1", "1_2", "2_2" };
             ArrayList plain = new ArrayList(ids.Select(id => new Hadith { HadithID = id }).ToArray());
@@ -85,7 +85,7 @@ namespace LANNOVIA.Tests
         }
 
         [Fact]
-        public void J9_Takhreej_Keeps_Chains_Of_The_Same_Companion_And_Shawahid_Keeps_All()
+        public void Takhreej_Keeps_Chains_Of_The_Same_Companion_And_Shawahid_Keeps_All()
         {
             ArrayList books = new ArrayList();
             ArrayList chains = Hadith.GetTakhreegOrShowahd("1_1", 1, false, books);
@@ -117,7 +117,7 @@ namespace LANNOVIA.Tests
         }
 
         [Fact]
-        public void J11_Narrators_In_A_Hadith_Text_With_Numbers_And_Positions()
+        public void Narrators_In_A_Hadith_Text_With_Numbers_And_Positions()
         {
             string text = Hadith.GetHadithText("1_1");
             Assert.Equal(new[] { "/94", "/26", "/93" }, Hadith.Check_OddTarmeez(text));
@@ -135,7 +135,7 @@ namespace LANNOVIA.Tests
         }
 
         [Fact]
-        public void J12_Block_Of_A_File_Ends_With_The_Rest_Of_Its_Line()
+        public void Block_Of_A_File_Ends_With_The_Rest_Of_Its_Line()
         {
             string path = Path.Combine(folder, "Files", "Ahadith", "0002-Muslim.txt");
             string text = File.ReadAllText(path, Encoding.Default);
@@ -145,7 +145,7 @@ namespace LANNOVIA.Tests
         }
 
         [Fact]
-        public void J13_Most_Repeated_Words_Are_Loaded()
+        public void Most_Repeated_Words_Are_Loaded()
         {
             Hadith.LoadImportantWords(3);
             Assert.Equal(3, Hadith.MostRepeatedWord.Count);

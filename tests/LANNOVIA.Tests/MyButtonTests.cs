@@ -26,7 +26,7 @@ namespace LANNOVIA.Tests
         }
 
         [Fact]
-        public void J17_Each_State_Shows_Its_Image()
+        public void Each_State_Shows_Its_Image()
         {
             using (Form form = new Form())
             using (PointedButton button = new PointedButton())

@@ -28,7 +28,7 @@ namespace LANNOVIA.Tests
         }
 
         [Fact]
-        public void J1_Every_Key_Of_A_Tab_File_Is_Found()
+        public void Every_Key_Of_A_Tab_File_Is_Found()
         {
             string path = Write("d.txt", "k1\tone\nk2\ttwo\nk3\tthree\nk4\tfour\n4\tends k4\nk5\tfive\n");
             Search s = new Search();
@@ -41,7 +41,7 @@ namespace LANNOVIA.Tests
         }
 
         [Fact]
-        public void J2_One_Column_Lines_Are_Found_By_Their_Text()
+        public void One_Column_Lines_Are_Found_By_Their_Text()
         {
             string path = Write("w.txt", "apple\nbanana\nan\ncherry\n");
             Search s = new Search();
@@ -52,7 +52,7 @@ namespace LANNOVIA.Tests
         }
 
         [Fact]
-        public void J3_Hadith_Numbers_Return_Their_Entries_After_Arabic_Text()
+        public void Hadith_Numbers_Return_Their_Entries_After_Arabic_Text()
         {
             string path = Write("b.txt", "كتاب الإيمان $1 الأول\n*$2 الثاني نص\n*$3 third\n");
             Search s = new Search();
@@ -66,7 +66,7 @@ namespace LANNOVIA.Tests
         }
 
         [Fact]
-        public void J4_Tahzeeb_Numbers_Return_Their_Entries()
+        public void Tahzeeb_Numbers_Return_Their_Entries()
         {
             string path = Write("t.txt", "@[5] alpha\n@[6] beta\n@[7] gamma\n");
             Search s = new Search();
@@ -79,7 +79,7 @@ namespace LANNOVIA.Tests
         }
 
         [Fact]
-        public void J5_Encrypted_File_Absent_Key_Is_Null_Present_Key_Reaches_Rawy()
+        public void Encrypted_File_Absent_Key_Is_Null_Present_Key_Reaches_Rawy()
         {
             string path = Write("r.enc", "k1\tone\nk2\ttwo\n");
             Search s = new Search();

@@ -10,7 +10,7 @@ namespace LANNOVIA.Tests
         private const string Marked = "/20 حَدَّثَنَا /94 مالك L12 /94 عن نافع /27 إِنَّمَا الأَعْمَالُ بِالنِّيَّاتِ /27";
 
         [Fact]
-        public void J10_Matn_Markup_And_Diacritics_Go()
+        public void Matn_Markup_And_Diacritics_Go()
         {
             string matn = Hadith.GetMatn(Marked);
             Assert.Equal(" إِنَّمَا الأَعْمَالُ بِالنِّيَّاتِ ", matn);
@@ -19,7 +19,7 @@ namespace LANNOVIA.Tests
         }
 
         [Fact]
-        public void J10_Verse_References_Line_Ends_And_Tatweel_Go_As_Each_Method_Says()
+        public void Verse_References_Line_Ends_And_Tatweel_Go_As_Each_Method_Says()
         {
             string quoted = "قـال [1]\r\nالله /4 الْحَمْدُ لِلَّهِ سورة الفاتحة آية 2";
             Assert.Equal("قال الله الْحَمْدُ لِلَّهِ", Hadith.RemoveTarmyz(quoted));
@@ -37,7 +37,7 @@ namespace LANNOVIA.Tests
         }
 
         [Fact]
-        public void J14_Words_Sort_In_Ordinal_Order()
+        public void Words_Sort_In_Ordinal_Order()
         {
             ArrayList words = new ArrayList();
             foreach (string word in new[] { "ب", "a", "ا", "B" })

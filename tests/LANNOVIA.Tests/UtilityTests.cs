@@ -37,7 +37,7 @@ namespace LANNOVIA.Tests
         }
 
         [Fact]
-        public void J15_Tables_Are_Created_Filled_Read_Cleared_And_Dropped()
+        public void Tables_Are_Created_Filled_Read_Cleared_And_Dropped()
         {
             Utility.CreateTable("Rowah", "CREATE TABLE Rowah (ID INTEGER, Name TEXT)");
             OleDbCommand insert = new OleDbCommand("INSERT INTO Rowah VALUES (?, ?)", Utility.conUtility);
@@ -65,7 +65,7 @@ namespace LANNOVIA.Tests
         }
 
         [Fact]
-        public void J16_Buttons_Switch_And_The_Folder_Beside_The_Exe_Is_Named()
+        public void Buttons_Switch_And_The_Folder_Beside_The_Exe_Is_Named()
         {
             using (Form form = new Form())
             {
